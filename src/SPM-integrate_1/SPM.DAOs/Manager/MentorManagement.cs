@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+using SPM.DAOs.IManager;
+
+using SPM.Entities;
+using System.Data.Linq;
+
+namespace SPM.DAOs.Manager
+{
+    public class MentorManagement : IMentorManagement
+    {
+        SPMDataClassDataContext ctx = new SPMDataClassDataContext();
+
+        public IEnumerable<MENTOR> GetAll()
+        {
+            return ctx.MENTORs.ToList();
+        }
+
+        public MENTOR GetById(int id)
+        {
+            return ctx.MENTORs.SingleOrDefault(a => a.PROJECT_ID == id);
+        }
+
+        public void Add(MENTOR eve)
+        {
+            ctx.MENTORs.InsertOnSubmit(eve);
+            ctx.SubmitChanges();
+        }
+
+        public void Delete(long eventId)
+        {
+
+        }
+
+        public void Save(MENTOR project)
+        {
+            ctx.SubmitChanges();
+        }
+    }
+}
