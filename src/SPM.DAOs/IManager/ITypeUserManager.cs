@@ -5,11 +5,11 @@ namespace SPM.DAOs.IManager
 {
     public interface ITypeUserManager
     {
-        IEnumerable<TypeUser> GetAll();
-        TypeUser GetById(int id);
-        void Add(TypeUser tUser);
+        IEnumerable<ROLE> GetAll();
+        ROLE GetById(int id);
+        void Add(ROLE tUser);
         void Delete(long tUserId);
-        void Save(TypeUser tUser);
+        void Save(ROLE tUser);
 
     }
 }

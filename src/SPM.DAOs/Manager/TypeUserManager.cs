@@ -11,30 +11,30 @@ namespace SPM.DAOs.Manager
     {
         private SPMDataClassDataContext ctx = new SPMDataClassDataContext();
 
-        public IEnumerable<TypeUser> GetAll()
+        public IEnumerable<ROLE> GetAll()
         {
-            return ctx.TypeUsers.ToList();
+            return ctx.ROLEs.ToList();
         }
 
-        public TypeUser GetById(int id)
+        public ROLE GetById(int id)
         {
-            return ctx.TypeUsers.SingleOrDefault(a => a.ID == id);
+            return ctx.ROLEs.SingleOrDefault(a => a.ROLE_ID == id);
         }
 
-        public void Add(TypeUser tUser)
+        public void Add(ROLE tUser)
         {
-            ctx.TypeUsers.InsertOnSubmit(tUser);
+            ctx.ROLEs.InsertOnSubmit(tUser);
             ctx.SubmitChanges();
         }
 
         public void Delete(long tUserId)
         {
-            var tUser = ctx.TypeUsers.Single(u => u.ID == tUserId);
-            ctx.TypeUsers.DeleteOnSubmit(tUser);
+            var tUser = ctx.ROLEs.Single(u => u.ROLE_ID == tUserId);
+            ctx.ROLEs.DeleteOnSubmit(tUser);
             ctx.SubmitChanges();
         }
 
-        public void Save(TypeUser tUser)
+        public void Save(ROLE tUser)
         {
             ctx.SubmitChanges();
         }

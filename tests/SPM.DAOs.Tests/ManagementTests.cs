@@ -1,0 +1,30 @@
+using System.Linq;
+using SPM.DAOs.Manager;
+using SPM.Entities;
+using Xunit;
+
+namespace SPM.DAOs.Tests
+{
+    public class ManagementTests
+    {
+        [Fact]
+        public void Departments()
+        {
+            var manager = new DepartmentManagement();
+            var it = new DEPARTMENT { DEPARTMENT_NAME = "Informatics" };
+            var other = new DEPARTMENT { DEPARTMENT_NAME = "Physics" };
+            manager.Add(it);
+            manager.Add(other);
+            Assert.NotEqual(it.DEPARTMENT_ID, other.DEPARTMENT_ID);
+            Assert.Contains(manager.GetAll(), d => d.DEPARTMENT_ID == other.DEPARTMENT_ID && d.DEPARTMENT_NAME == "Physics");
+
+            var read = manager.GetById(it.DEPARTMENT_ID);
+            read.DEPARTMENT_NAME = "Information Technology";
+            manager.Save(read);
+            Assert.Equal("Information Technology", new DepartmentManagement().GetById(it.DEPARTMENT_ID).DEPARTMENT_NAME);
+
+            manager.Delete(it.DEPARTMENT_ID);
+            Assert.Null(new DepartmentManagement().GetById(it.DEPARTMENT_ID));
+        }
+    }
+}
