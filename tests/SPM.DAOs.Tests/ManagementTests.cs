@@ -26,5 +26,19 @@ namespace SPM.DAOs.Tests
             manager.Delete(it.DEPARTMENT_ID);
             Assert.Null(new DepartmentManagement().GetById(it.DEPARTMENT_ID));
         }
+
+        [Fact]
+        public void Mentors()
+        {
+            var project = new PROJECT { PROJECT_NAME = "Mentored" };
+            new ProjectManagement().Add(project);
+            var manager = new MentorManagement();
+            manager.Add(new MENTOR { PROJECT_ID = project.PROJECT_ID });
+            Assert.Contains(manager.GetAll(), m => m.PROJECT_ID == project.PROJECT_ID);
+
+            manager.Save(manager.GetById(project.PROJECT_ID));
+            manager.Delete(project.PROJECT_ID);
+            Assert.Null(new MentorManagement().GetById(project.PROJECT_ID));
+        }
     }
 }

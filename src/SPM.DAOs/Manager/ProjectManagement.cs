@@ -29,12 +29,14 @@ namespace SPM.DAOs.Manager
         public IEnumerable<PROJECT> GetAllProjectPublish()
         {
             return (from p in ctx.PROJECTs
+                    where p.PUBLISHED_STATUS == 1
                     select p).ToList();
         }
 
         public IEnumerable<PROJECT> GetAllProjectUnPublish()
         {
             return (from p in ctx.PROJECTs
+                    where p.PUBLISHED_STATUS != 1
                     select p).ToList();
         }
 

@@ -29,7 +29,9 @@ namespace SPM.DAOs.Manager
 
         public void Delete(long eventId)
         {
-
+            var del = ctx.MENTORs.Single(u => u.PROJECT_ID == eventId);
+            ctx.MENTORs.DeleteOnSubmit(del);
+            ctx.SubmitChanges();
         }
 
         public void Save(MENTOR project)
