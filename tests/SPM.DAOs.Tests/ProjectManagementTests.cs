@@ -1,4 +1,5 @@
 using System;
+using System.Data.Linq;
 using System.Linq;
 using SPM.DAOs.Manager;
 using SPM.Entities;
@@ -150,6 +151,13 @@ namespace SPM.DAOs.Tests
             var published = Add("Published");
             var unpublished = Add("Unpublished");
             manager.EditStatus(published.PROJECT_ID, 1);
+
+            // A status change on a project that another user has changed since must not pass as saved.
+            var stale = new ProjectManagement();
+            stale.GetById(unpublished.PROJECT_ID);
+            manager.GetById(unpublished.PROJECT_ID).PROJECT_NAME = "Draft";
+            manager.Save(unpublished);
+            Assert.ThrowsAny<ChangeConflictException>(() => stale.EditStatus(unpublished.PROJECT_ID, 1));
 
             var publishedIds = new ProjectManagement().GetAllProjectPublish().Select(p => p.PROJECT_ID).ToList();
             var unpublishedIds = new ProjectManagement().GetAllProjectUnPublish().Select(p => p.PROJECT_ID).ToList();

@@ -79,6 +79,7 @@ namespace SPM.DAOs.Manager
             }
             catch(Exception)
             {
+                throw;
             }
         }
 
