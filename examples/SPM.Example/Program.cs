@@ -18,8 +18,9 @@ namespace SPM.Example
             new ProgramManagement().Add(program);
 
             var users = new UserManagement();
-            users.ImportUser("Nguyen Van An", new DateTime(2001, 5, 20), "SPM", "an@spm.example", "0901234567",
-                             department.DEPARTMENT_ID, role.ROLE_ID, program.PROGRAM_ID, "secret");
+            if (!users.CheckEmail("an@spm.example"))
+                users.ImportUser("Nguyen Van An", new DateTime(2001, 5, 20), "SPM", "an@spm.example", "0901234567",
+                                 department.DEPARTMENT_ID, role.ROLE_ID, program.PROGRAM_ID, "secret");
             USER user = users.GetByEmail("an@spm.example");
             Console.WriteLine(user.FULL_NAME + ": " + users.GetRoleNameByID(user.ROLE_ID) + ", "
                               + users.GetDepartmentByID(user.DEPARTMENT_ID) + ", " + users.GetProgramByID(user.PROGRAM_ID));
