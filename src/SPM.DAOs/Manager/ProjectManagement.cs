@@ -24,7 +24,6 @@ namespace SPM.DAOs.Manager
         private const string DeleteSymbol = "-";
 
         private string[] words = { " a ", " is ", "The", " the ", " in ", " on ", " am ", " are ", " was ", " were ", " of ", "A ", " and ", " with ", " as ", "As ", " or " };
-        int wordsLength;
     
         public IEnumerable<PROJECT> GetAllProjectPublish()
         {
@@ -170,14 +169,14 @@ namespace SPM.DAOs.Manager
         {
             int i = left, j = right;
             int m = (left + right) / 2;
-            double pp = sort[m];
+            double pivot = sort[m];
             while (i <= j)
             {
-                while (sort[i] > pp)
+                while (sort[i] > pivot)
                 {
                     i++;
                 }
-                while (pp > sort[j])
+                while (pivot > sort[j])
                 {
                     j--;
                 }
@@ -339,8 +338,7 @@ namespace SPM.DAOs.Manager
         public string SplitWords(string NewAbstract)
         {
             string result = NewAbstract;
-            wordsLength = words.Length;
-            for (int i = 0; i < wordsLength; i++)
+            for (int i = 0; i < words.Length; i++)
             {
                 result = result.Replace(words[i], " ");
             }
@@ -395,7 +393,7 @@ namespace SPM.DAOs.Manager
                     }
                     diffstringseq = diffstringseq.Substring(0, k1);
 
-                    double result = Math.Round((Convert.ToDouble((sameWords * 1.0) / (sameWords + deletedWords)) * 100.0), 2);
+                    double result = Math.Round((sameWords * 1.0) / (sameWords + deletedWords) * 100.0, 2);
                     sortPercent[k] = result;
 
                     PROJECT pro = ctx.PROJECTs.Single(x => x.PROJECT_ID == project.PROJECT_ID);
@@ -403,7 +401,7 @@ namespace SPM.DAOs.Manager
                     ctx.SubmitChanges();
 
 
-                    SPM.Entities.CHECK_DUPLICATION check_duplication = new CHECK_DUPLICATION();
+                    CHECK_DUPLICATION check_duplication = new CHECK_DUPLICATION();
                     check_duplication.PROJECT1_ID = project.PROJECT_ID;
                     check_duplication.PROJECT2_ID = p.PROJECT_ID;
                     check_duplication.PERCENT = Convert.ToDecimal(result);
