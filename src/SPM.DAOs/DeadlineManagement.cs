@@ -29,7 +29,7 @@ namespace SPM.DAOs.Manager
             ctx.DEADLINEs.DeleteOnSubmit(p);
             ctx.SubmitChanges();
         }
-        public void Save(DEADLINE mile)
+        public void Save(DEADLINE deadline)
         {
             ctx.SubmitChanges();
         }

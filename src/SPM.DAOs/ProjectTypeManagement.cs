@@ -30,7 +30,7 @@ namespace SPM.DAOs.Manager
             ctx.PROJECT_TYPEs.DeleteOnSubmit(p);
             ctx.SubmitChanges();
         }
-        public void Save(PROJECT_TYPE tUser)
+        public void Save(PROJECT_TYPE pro)
         {
             ctx.SubmitChanges();
         }

@@ -34,7 +34,7 @@ namespace SPM.DAOs.Manager
             ctx.SubmitChanges();
         }
 
-        public void Save(EVENT project)
+        public void Save(EVENT eve)
         {
             ctx.SubmitChanges();
         }

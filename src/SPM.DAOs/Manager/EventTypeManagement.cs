@@ -34,7 +34,7 @@ namespace SPM.DAOs.Manager
             ctx.SubmitChanges();
         }
 
-        public void Save(TYPEEVENT project)
+        public void Save(TYPEEVENT tEvent)
         {
             ctx.SubmitChanges();
         }

@@ -21,20 +21,20 @@ namespace SPM.DAOs.Manager
             return ctx.MENTORs.SingleOrDefault(a => a.PROJECT_ID == id);
         }
 
-        public void Add(MENTOR eve)
+        public void Add(MENTOR mentor)
         {
-            ctx.MENTORs.InsertOnSubmit(eve);
+            ctx.MENTORs.InsertOnSubmit(mentor);
             ctx.SubmitChanges();
         }
 
-        public void Delete(long eventId)
+        public void Delete(long projectId)
         {
-            var del = ctx.MENTORs.Single(u => u.PROJECT_ID == eventId);
+            var del = ctx.MENTORs.Single(u => u.PROJECT_ID == projectId);
             ctx.MENTORs.DeleteOnSubmit(del);
             ctx.SubmitChanges();
         }
 
-        public void Save(MENTOR project)
+        public void Save(MENTOR mentor)
         {
             ctx.SubmitChanges();
         }
