@@ -72,14 +72,7 @@ namespace SPM.DAOs.Manager
                 u.PROJECT_ID = id;
                 u.PUBLISHED_STATUS = statuspublished;
             }
-            try
-            {
-                ctx.SubmitChanges();
-            }
-            catch(Exception)
-            {
-                throw;
-            }
+            ctx.SubmitChanges();
         }
 
         public IEnumerable<PROJECT> GetAll()
